@@ -44,5 +44,9 @@ public class LifeManager : MonoBehaviour {
     // Update Life
     public void UpdateLife() {
         SaveManager.Instance.state.life.UpdateLife();
+        // A life given back by the timer changes what Play does too.
+        if (MenuScene.Instance != null) {
+            MenuScene.Instance.UpdatePlayBtnListener();
+        }
     }
 }
