@@ -102,9 +102,15 @@ public static class Program
 
     static float Number(string _word) => float.Parse(_word, CultureInfo.InvariantCulture);
 
+    // A scene that these frames load gets one more, to start: a person sees it only then.
     static void Frames(int _count)
     {
+        int _loads = Host.loads;
         for (int i = 0; i < _count; i++)
+        {
+            Host.Frame();
+        }
+        if (Host.loads != _loads)
         {
             Host.Frame();
         }

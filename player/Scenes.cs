@@ -1,7 +1,6 @@
 // The host's part of the stand-in player: it builds in code the objects, components and Inspector
 // values of each scene that the scripts look up or bind. No Unity scene or prefab is written; the
 // prefabs are placeholder boxes.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
@@ -207,19 +206,13 @@ public static class Scenes
 
         GameObject _hints = Obj("Hints");
         _texts.TutorialTxt = Label("TutorialTxt", _hints);
-        GameObject Hint(string _name, Action<Text> _bind)
-        {
-            Text _text = Label(_name + "Text", _hints);
-            _bind(_text);
-            return _text.gameObject;
-        }
-        _scene.SphereText = Hint("Sphere", t => _texts.SphereTxt = t);
-        _scene.CubeText = Hint("Cube", t => _texts.CubeTxt = t);
-        _scene.TriangleText = Hint("Triangle", t => _texts.TriangleTxt = t);
-        _scene.RectangleText = Hint("Rectangle", t => _texts.RectangleTxt = t);
-        _scene.LeftText = Hint("Left", t => _texts.LeftTxt = t);
-        _scene.RightText = Hint("Right", t => _texts.RightTxt = t);
-        _scene.DashText = Hint("Dash", t => _texts.DashTxt = t);
+        _scene.SphereText = (_texts.SphereTxt = Label("SphereText", _hints)).gameObject;
+        _scene.CubeText = (_texts.CubeTxt = Label("CubeText", _hints)).gameObject;
+        _scene.TriangleText = (_texts.TriangleTxt = Label("TriangleText", _hints)).gameObject;
+        _scene.RectangleText = (_texts.RectangleTxt = Label("RectangleText", _hints)).gameObject;
+        _scene.LeftText = (_texts.LeftTxt = Label("LeftText", _hints)).gameObject;
+        _scene.RightText = (_texts.RightTxt = Label("RightText", _hints)).gameObject;
+        _scene.DashText = (_texts.DashTxt = Label("DashText", _hints)).gameObject;
         _scene.SphereTouch = Obj("SphereTouch", _hints);
         _scene.CubeTouch = Obj("CubeTouch", _hints);
         _scene.TriangleTouch = Obj("TriangleTouch", _hints);

@@ -23,6 +23,9 @@ namespace UnityEngine
         internal static List<Routine> coroutines = new List<Routine>();
         internal static string activeScene, pendingScene;
         internal static int frameCount;
+
+        // How many scenes have loaded since the start.
+        public static int loads { get; private set; }
         static bool loading;
         static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
@@ -42,7 +45,7 @@ namespace UnityEngine
             scenes.Clear();
             contacts.Clear();
             activeScene = pendingScene = null;
-            frameCount = 0;
+            frameCount = loads = 0;
             Time.timeScale = 1f;
             Time.time = 0f;
             Input.Clear();
@@ -73,6 +76,7 @@ namespace UnityEngine
                 Kill(_gameObject);
             }
             activeScene = _name;
+            loads++;
             loading = true;
             scenes[_name]();
             loading = false;
