@@ -7,7 +7,7 @@ using Xunit;
 
 public class GameTests
 {
-    static void StartGame(SaveState _save = null)
+    internal static void StartGame(SaveState _save = null)
     {
         Play.Start(_save);
         Play.Do("click PlayBtn", "wait 0.1");
@@ -28,7 +28,7 @@ public class GameTests
     static GameObject Player() => UnityEngine.Object.FindObjectOfType<PlayerMovement>().gameObject;
 
     // Lifts the player over the rows, so that the run goes on.
-    static void OutOfTheWay() => Player().transform.position = new Vector3(0, 10, 0);
+    internal static void OutOfTheWay() => Player().transform.position = new Vector3(0, 10, 0);
 
     [Fact]
     public void RowsHoldOneDoorNeverLikeTheRowBeforeAndComeOnInTurn()
@@ -157,8 +157,7 @@ public class GameRules
         SaveState _save = new SaveState();
         _save.bestScorePoint = new Score(_savedPoint, _savedTime, DateTime.Now);
         _save.bestScoreTime = new Score(_savedPoint, _savedTime, DateTime.Now);
-        Play.Start(_save);
-        Play.Do("click PlayBtn", "wait 0.1");
+        GameTests.StartGame(_save);
         GameManager.Instance.currentScore.point = _point;
         UnityEngine.Object.FindObjectOfType<Timer>().gameTimer = _time;
         GameManager.Instance.EndGame();
@@ -169,9 +168,8 @@ public class GameRules
     [Fact]
     public void TheSpeedRisesTenPercentEveryTenGatesAndByHalfDuringADash()
     {
-        Play.Start();
-        Play.Do("click PlayBtn", "wait 0.1");
-        UnityEngine.Object.FindObjectOfType<PlayerMovement>().transform.position = new Vector3(0, 10, 0);
+        GameTests.StartGame();
+        GameTests.OutOfTheWay();
         Play.Do("wait 12");
         Assert.Equal(0.33f, GameManager.Instance.currentLaserBeamSpeed, 4);
         Play.Do("wait 22");

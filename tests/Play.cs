@@ -28,6 +28,10 @@ static class Play
 
     public static void Start(SaveState _save = null)
     {
+        if (Directory.Exists(folder ?? ""))
+        {
+            Directory.Delete(folder, true);
+        }
         folder = Path.Combine(Path.GetTempPath(), "playerprefs-" + Guid.NewGuid());
         Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", folder);
         if (_save != null)

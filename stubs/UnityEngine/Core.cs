@@ -17,10 +17,9 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width => 1080;
-        public static int height => 1920;
     }
 
-    public enum KeyCode { Keypad0, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9 }
+    public enum KeyCode { Keypad1, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad9 }
 
     public enum TouchPhase { Began, Moved, Ended, Canceled }
 
@@ -109,8 +108,6 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random random = new System.Random();
-
-        public static void InitState(int _seed) => random = new System.Random(_seed);
 
         // The top is excluded.
         public static int Range(int _min, int _max) => random.Next(_min, _max);
