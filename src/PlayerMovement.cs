@@ -157,8 +157,8 @@ public class PlayerMovement : MonoBehaviour {
 
                 // isCenter then check dash
                 if (isCenter) {
-                    if (Input.mousePosition.x > screenWith / 3) {
-                        if (Input.mousePosition.x < (screenWith / 3) * 2) {
+                    if (Input.touches[0].position.x > screenWith / 3) {
+                        if (Input.touches[0].position.x < (screenWith / 3) * 2) {
                             if (Time.time < lastTape + 0.5f) {
                                 swipeDash = true;
                             }

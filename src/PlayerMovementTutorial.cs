@@ -142,8 +142,8 @@ public class PlayerMovementTutorial : MonoBehaviour {
 
                 // isCenter then check dash
                 if (isCenter) {
-                    if (Input.mousePosition.x > screenWith / 3) {
-                        if (Input.mousePosition.x < (screenWith / 3) * 2) {
+                    if (Input.touches[0].position.x > screenWith / 3) {
+                        if (Input.touches[0].position.x < (screenWith / 3) * 2) {
                             if (Time.time < lastTape + 0.5f) {
                                 swipeDash = true;
                             }
