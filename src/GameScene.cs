@@ -60,7 +60,7 @@ public class GameScene : MonoBehaviour
         bestTimeScorePoint.text = SaveManager.Instance.state.bestScoreTime.point.ToString();
         bestTimeScoreTime.text = ConvertFloatToTimeString(SaveManager.Instance.state.bestScoreTime.time);
         // Shows points per second to three decimals; a saved time of zero prints infinity or NaN.
-        bestTimeScorePbs.text = ((double)SaveManager.Instance.state.bestScoreTime.point / (double)SaveManager.Instance.state.bestScoreTime.time).ToString("0.000");
+        bestTimeScorePbs.text = ((double)SaveManager.Instance.state.bestScoreTime.point / SaveManager.Instance.state.bestScoreTime.time).ToString("0.000");
 
         // EndGame has already taken a life, so zero here means no life is left to replay and the
         // button leads back to the menu.
